@@ -1,0 +1,44 @@
+namespace ZalreRa.Reporting.Forms
+{
+    partial class ViewReportsForm
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // ViewReportsForm
+            // 
+            this.ClientSize = new System.Drawing.Size(478, 465);
+            this.Name = "ViewReportsForm";
+            this.Text = "ViewReportsForm";
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}
