@@ -1,21 +1,13 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using WelmeVio;
 using WelmeVio.BackupAssist;
 using WelmeVio.Commands.Common;
-using WelmeVio.Diagnostics.UI.Exceptions;
-using WelmeVio.Globalization;
 using WelmeVio.VSSInterop;
-using WelmeVio.BA.Licensing.KeyBased;
 using WelmeVio.Daemons;
 using WelmeVio.BA.Daemons;
 using WelmeVio.IO.Remoting;
 using WelmeVio.Commands.Remoting;
-using WelmeVio.FileCatalogue;
-using WelmeVio.BackupAssist.Diagnostics;
-using WelmeVio.Backup;
-using WelmeVio.IO.Exceptions;
 
 namespace ZalreRa
 {
@@ -126,7 +118,7 @@ namespace ZalreRa
 
 		protected override System.Windows.Forms.Form CreateMainForm()
 		{
-			return new MainForm(this.Args);
+			return new ApplicationForm(this.Args);
 		}
 	}
 }

@@ -1,11 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
-using WelmeVio.BackupAssist.BackupReports;
 using WelmeVio.Custom;
-using WelmeVio.ExceptionHandling;
 using WelmeVio.Globalization;
-using WelmeVio.Preferences;
-using WelmeVio.Windows.Forms;
 using WelmeVio.Windows.Forms.Components;
 
 namespace ZalreRa

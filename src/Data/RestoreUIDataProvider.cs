@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using WelmeVio;
 using WelmeVio.Core.CapabilitiesManagement;
 using IDesign.Helpers;
 using WelmeVio.Functional;
@@ -13,10 +12,8 @@ using ZalreRa.Controls;
 using WelmeVio.Restore.CapabilitiesManagement;
 using WelmeVio.Restore.Passwords;
 using WelmeVio.FileCatalogue;
-using WelmeVio.Deprecated.Exceptions;
 using WelmeVio.Collections;
 using WelmeVio.Traverser;
-using WelmeVio.BA.Core;
 
 namespace ZalreRa.Data
 {
@@ -93,7 +90,7 @@ namespace ZalreRa.Data
         /// </summary>
         public void Clear()
         {
-            ExecutionKeys = (IEnumerable<string>)Maybe<string>.Nothing;
+            ExecutionKeys = Maybe<IEnumerable<string>>.Nothing;
             fcr = new FileCatalogueRepository(passwordPrompter);
             disposableActions.Clear();
             Open();

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using CortexIT.Restore;
-using Traverser = CortexIT.Traverser;
-using CortexIT.Replicator.TreeReplicator;
-using CortexIT.Activities;
-using ZalreRa.RestoreObjects.Checks;
-using CortexIT.Restore.RestoreDestination;
-using CortexIT.FileCatalogue;
+using WelmeVio.Restore;
+using Traverser = WelmeVio.Traverser;
+using WelmeVio.Replicator.TreeReplicator;
+using WelmeVio.Restore.RestoreDestination;
+using WelmeVio.FileCatalogue;
 using ZalreRa.Reporting;
 
 namespace ZalreRa.RestoreObjects
@@ -19,16 +17,16 @@ namespace ZalreRa.RestoreObjects
     /// </summary>
     public interface IRestoreObject : IProvideRestoreDestinationControls, IProvideRestoreOptionsControl
     {
-        event CortexIT.Activities.ProgressEventHandler progressUpdate;
+        event WelmeVio.Activities.ProgressEventHandler progressUpdate;
         event Action<RestoreTask> startTask;
-        event CortexIT.Functional.Action<RestoreTask, TaskOutcome> endTask;
-        event CortexIT.Functional.Action<Traverser.Path, ulong> fileRestored;
+        event WelmeVio.Functional.Action<RestoreTask, TaskOutcome> endTask;
+        event WelmeVio.Functional.Action<Traverser.Path, ulong> fileRestored;
 
         event ZalreRa.RestoreObjects.Checks.CheckFailedEventHandler checkFailed;
         event EventHandler<ReportEventArgs> reportItem;
         event EventHandler runWorkerCompleted;
 
-        event CortexIT.Restore.ZipRestorer.ChangeMediumHandler ChangeOfMediumRequired;
+        event WelmeVio.Restore.ZipRestorer.ChangeMediumHandler ChangeOfMediumRequired;
 
         event EventHandler<MailboxMatcherEventArgs> MailboxMatcherEvent;
         void Restore();

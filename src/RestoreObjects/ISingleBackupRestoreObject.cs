@@ -1,10 +1,4 @@
-using CortexIT.Restore.RestoreDestination;
-using CortexIT.Restore;
-using CortexIT.Traverser.BackupSelections;
-using CortexIT.Traverser;
-using CortexIT.Replicator.TreeReplicator;
-using CortexIT.Restore.RestoreDestination.Controls;
-using CortexIT.FileCatalogue;
+using WelmeVio.FileCatalogue;
 
 namespace ZalreRa.RestoreObjects
 {

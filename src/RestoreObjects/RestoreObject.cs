@@ -4,14 +4,12 @@ using System.ComponentModel;
 using WelmeVio.Restore;
 using WelmeVio.Traverser;
 using WelmeVio.BA.BackupDestinations;
-using WelmeVio.BA.BackupDestinations.Fixed;
 using System.Windows.Forms;
 
 using WelmeVio.Replicator;
 using WelmeVio.BA.BackupSelections;
 using WelmeVio.FileCatalogue;
 using WelmeVio.VSSInterop;
-using WelmeVio.BA.Globalization;
 using ZalreRa.RestoreObjects.Checks;
 
 using ZalreRa.Sources;
@@ -21,10 +19,8 @@ using WelmeVio.BA.Images;
 
 
 
-using WelmeVio.Functional;
 using WelmeVio.Restore.RestoreDestination;
 using ZalreRa.Reporting;
-using ZalreRa;
 using Functional = WelmeVio.Functional;
 using TaskOutcome = WelmeVio.Replicator.TreeReplicator.TaskOutcome;
 using ServiceEventArgs = WelmeVio.Replicator.RestoreManager.ServiceEventArgs;
@@ -33,10 +29,7 @@ using ServiceErrorEventArgs = WelmeVio.Replicator.RestoreManager.ServiceErrorEve
 
 namespace ZalreRa.RestoreObjects
 {
-    public interface IRestoreObject : ISingleBackupRestoreObject, IProvideRestoreOptionsControl
-    { }
-
-    public class RestoreObject : IRestoreObject, IGetCancelProperty
+    public class RestoreObject : ISingleBackupRestoreObject, IGetCancelProperty
     {
         /// <summary>
         /// The verification number equals the count of format placeholders in each string, for
@@ -221,7 +214,7 @@ namespace ZalreRa.RestoreObjects
             get { return BackupLocationToBackupPath(AlternateBackupLocation); }
             // The typed text is always treated as a hard-disk medium, resolved against the
             // original location.
-            set { AlternateBackupLocation = Sources.SourceHelper.GetDestinationFromPath(value, WelmeVio.FileCatalogue.FileCatalogue.MediumType.Hard, originalBackupLocation); }
+            set { AlternateBackupLocation = Sources.SourceHelper.GetDestinationFromPath(value, WelmeVio.FileCatalogue.FileCatalogue.MediumType.HardDisk, originalBackupLocation); }
         }
 
         public IBackupDestinationForFileCatalogues AlternateBackupLocation

@@ -5,36 +5,15 @@ using System.Text;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using CortexIT.Activities;
-using CortexIT.Clr.VirtualDisk;
-using CortexIT.Core.File;
-using CortexIT.Core.Objects;
-using CortexIT.FileCatalogue;
-using CortexIT.Functional;
-using CortexIT.IO;
-using CortexIT.Replicator.TreeReplicator;
-using CortexIT.Restore;
-using CortexIT.Restore.RestoreDestination;
-using CortexIT.Traverser;
-using CortexIT.Traverser.BackupSelections;
-using CortexIT.Traverser.DestinationSelections;
-using CortexIT.Traverser.Filters;
-using CortexIT.Traverser.Rules;
-using CortexIT.Traverser.Dbx;
-using CortexIT.Traverser.Ost;
-using FileSourceType = CortexIT.Traverser.Rules.RuleGroup.RuleSource;
-using CortexIT.Observer;
-using CortexIT.BA.Graphical;
+using WelmeVio.Activities;
+using WelmeVio.FileCatalogue;
+using WelmeVio.Replicator.TreeReplicator;
+using WelmeVio.Restore;
+using WelmeVio.Restore.RestoreDestination;
 using ZalreRa.Reporting;
 using ZalreRa.RestoreObjects.Checks;
 using ZalreRa.Sources;
-using CortexIT.Traverser.NdmpCatalogue;
-using CortexIT.Clr.VSSInterop;
-using IDesign.Utils;
-using CortexIT.Globalization;
-using CortexIT.FileCatalogue.NdmpMapper;
-using CortexIT.Core;
-using CortexIT.Traverser.Namespace;
+using WelmeVio.Globalization;
 
 namespace ZalreRa.RestoreObjects
 {
@@ -242,7 +221,7 @@ namespace ZalreRa.RestoreObjects
                 return obj.GetRestoreDestinationControl(type);
             }
 
-            return new CortexIT.Restore.RestoreDestination.Controls.EmptyRestoreDestinationControl();
+            return new WelmeVio.Restore.RestoreDestination.Controls.EmptyRestoreDestinationControl();
         }
 
         #endregion
@@ -378,19 +357,19 @@ namespace ZalreRa.RestoreObjects
 
         public event System.EventHandler<RestorerChangedEventArgs> RestorerChanged;
 
-        public event CortexIT.Activities.ProgressEventHandler progressUpdate;
+        public event WelmeVio.Activities.ProgressEventHandler progressUpdate;
         public event System.Action<RestoreTask> startTask;
-        public event CortexIT.Functional.Action<RestoreTask, TaskOutcome> endTask;
-        public event CortexIT.Functional.Action<CortexIT.Traverser.Path, ulong> fileRestored;
+        public event WelmeVio.Functional.Action<RestoreTask, TaskOutcome> endTask;
+        public event WelmeVio.Functional.Action<WelmeVio.Traverser.Path, ulong> fileRestored;
         public event EventHandler runWorkerCompleted;
         public event CheckFailedEventHandler checkFailed;
         public event EventHandler<ReportEventArgs> reportItem;
-        public event CortexIT.Restore.ZipRestorer.ChangeMediumHandler ChangeOfMediumRequired;
-        public event EventHandler<CortexIT.Restore.RestoreDestination.MailboxMatcherEventArgs> MailboxMatcherEvent;
+        public event WelmeVio.Restore.ZipRestorer.ChangeMediumHandler ChangeOfMediumRequired;
+        public event EventHandler<WelmeVio.Restore.RestoreDestination.MailboxMatcherEventArgs> MailboxMatcherEvent;
 
         #region Event Hooks
 
-        private void OnChangeOfMediumRequired(object sender, CortexIT.Restore.ChangeMediumEventArgs args)
+        private void OnChangeOfMediumRequired(object sender, WelmeVio.Restore.ChangeMediumEventArgs args)
         {
             if (ChangeOfMediumRequired != null)
                 ChangeOfMediumRequired(sender, args);
@@ -432,13 +411,13 @@ namespace ZalreRa.RestoreObjects
             if (endTask != null)
                 endTask(x1, x2);
         }
-        private void OnFileRestored(CortexIT.Traverser.Path obj, ulong size)
+        private void OnFileRestored(WelmeVio.Traverser.Path obj, ulong size)
         {
             if (fileRestored != null)
                 fileRestored(obj, size);
         }
 
-        private void mailboxMatcherHandler(object sender, CortexIT.Restore.RestoreDestination.MailboxMatcherEventArgs e)
+        private void mailboxMatcherHandler(object sender, WelmeVio.Restore.RestoreDestination.MailboxMatcherEventArgs e)
         {
             if(MailboxMatcherEvent != null)
             {
@@ -476,7 +455,7 @@ namespace ZalreRa.RestoreObjects
             this.Restore();
         }
 
-        private void rObj_fileRestored(CortexIT.Traverser.Path obj, ulong size)
+        private void rObj_fileRestored(WelmeVio.Traverser.Path obj, ulong size)
         {
             OnFileRestored(obj, size);
         }

@@ -1,7 +1,4 @@
-using CortexIT.BA.WrapperBA;
-using CortexIT.Traverser.BackupSelections;
-using CortexIT.Traverser;
-using CortexIT.Traverser.Filters;
+using WelmeVio.Traverser.BackupSelections;
 
 namespace ZalreRa.RestoreObjects
 {
@@ -10,7 +7,7 @@ namespace ZalreRa.RestoreObjects
     /// </summary>
     public class RestoreSourceChecker
     {
-        public static RestoreSourceCheckType CheckSource(ISingleBackupRestoreObject restoreObject, CortexIT.Restore.Restorer restorer)
+        public static RestoreSourceCheckType CheckSource(ISingleBackupRestoreObject restoreObject, WelmeVio.Restore.Restorer restorer)
         {
             return RestoreSourceCheckType.Success;
         }

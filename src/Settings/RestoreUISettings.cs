@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using CortexIT.IO;
-using CortexIT.Settings;
+using WelmeVio.Settings;
 using System.Runtime.Serialization;
 
 namespace ZalreRa.Settings
@@ -10,8 +9,8 @@ namespace ZalreRa.Settings
 	/// This class must always be serializable.  
 	/// It uses the SaveSettings and LoadSettings functions from SettingsBase
 	/// </summary>
-	/// <seealso cref="CortexIT.Settings.SettingsBase.SaveSettings"/>
-	/// <seealso cref="CortexIT.Settings.SettingsBase.LoadSettings"/>
+	/// <seealso cref="WelmeVio.Settings.SettingsBase.SaveSettings"/>
+	/// <seealso cref="WelmeVio.Settings.SettingsBase.LoadSettings"/>
 	[Serializable]
 	[ClassSetting(ClassSectionType.SharedByUsers)]
 	public class RestoreUISettings : SettingsBase

@@ -1,10 +1,5 @@
-using CortexIT.FileCatalogue;
+using WelmeVio.FileCatalogue;
 using System.Windows.Forms;
-using CortexIT.Core.FileSystem;
-using CortexIT.BA.Core;
-using Runner;
-using CortexIT.Functional;
-using IDesign.Utils;
 
 namespace ZalreRa.Sources
 {

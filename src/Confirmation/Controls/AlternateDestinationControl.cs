@@ -3,11 +3,10 @@ namespace ZalreRa.Confirmation.Controls
     using System;
     using System.Collections.Generic;
 
-    using CortexIT.Restore.RestoreDestination;
-    using CortexIT.Restore;
-    using CortexIT.Windows.Forms.Components;
-    using CortexIT.Windows.Forms.BorderedPanels;
-    using CortexIT.Globalization;
+    using WelmeVio.Restore.RestoreDestination;
+    using WelmeVio.Windows.Forms.Components;
+    using WelmeVio.Windows.Forms.BorderedPanels;
+    using WelmeVio.Globalization;
     using System.Windows.Forms;
 
     /// <summary>
@@ -152,8 +151,8 @@ namespace ZalreRa.Confirmation.Controls
             this.alternateDestinationBorderedPanel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.alternateDestinationBorderedPanel.Location = new System.Drawing.Point(0, 0);
             this.alternateDestinationBorderedPanel.Name = "alternateDestinationBorderedPanel";
-            this.alternateDestinationBorderedPanel.RectangleCorners = CortexIT.Windows.Forms.BorderedPanels.RectangleCorners.BottomLeft | CortexIT.Windows.Forms.BorderedPanels.RectangleCorners.BottomRight;
-            this.alternateDestinationBorderedPanel.RectangleEdges = CortexIT.Windows.Forms.BorderedPanels.RectangleEdges.Bottom | CortexIT.Windows.Forms.BorderedPanels.RectangleEdges.Left | CortexIT.Windows.Forms.BorderedPanels.RectangleEdges.Right;
+            this.alternateDestinationBorderedPanel.RectangleCorners = WelmeVio.Windows.Forms.BorderedPanels.RectangleCorners.BottomLeft | WelmeVio.Windows.Forms.BorderedPanels.RectangleCorners.BottomRight;
+            this.alternateDestinationBorderedPanel.RectangleEdges = WelmeVio.Windows.Forms.BorderedPanels.RectangleEdges.Bottom | WelmeVio.Windows.Forms.BorderedPanels.RectangleEdges.Left | WelmeVio.Windows.Forms.BorderedPanels.RectangleEdges.Right;
             this.alternateDestinationBorderedPanel.Size = new System.Drawing.Size(300, 117);
             this.alternateDestinationBorderedPanel.TabIndex = 2012;
             // 

@@ -3,9 +3,9 @@ namespace ZalreRa.Confirmation.Controls
     using System;
     using System.Windows.Forms;
 
-    using CortexIT.Windows.Forms.Components;
-    using CortexIT.Windows.Forms.Components.BannerForm;
-    using CortexIT.Globalization;
+    using WelmeVio.Windows.Forms.Components;
+    using WelmeVio.Windows.Forms.Components.BannerForm;
+    using WelmeVio.Globalization;
 
     /// <summary>
     /// A form for showing the reboot form in restore.

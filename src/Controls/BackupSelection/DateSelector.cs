@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using WelmeVio;
 using WelmeVio.FileCatalogue;
-using WelmeVio.Globalization;
 
 
 namespace ZalreRa.Controls.BackupSelection

@@ -3,10 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using CortexIT.Globalization;
-using CortexIT.SupportedApplications;
-using CortexIT.Windows.Forms;
-using CortexIT.Windows.Forms.Components;
+using WelmeVio.Globalization;
+using WelmeVio.SupportedApplications;
+using WelmeVio.Windows.Forms.Components;
 
 namespace ZalreRa.Controls.BackupSelection
 {
@@ -176,7 +175,7 @@ namespace ZalreRa.Controls.BackupSelection
             this.calendarVistaDisabledPictureBox = new System.Windows.Forms.PictureBox();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.showYearButton = new CortexIT.Windows.Forms.Components.CortexButton();
+            this.showYearButton = new WelmeVio.Windows.Forms.Components.CortexButton();
             this.timeSelector1 = new ZalreRa.Controls.BackupSelection.TimeSelector();
             this.backupDetailsControl1 = new ZalreRa.Controls.BackupSelection.BackupDetailsControl();
             this.calendarPanel.SuspendLayout();

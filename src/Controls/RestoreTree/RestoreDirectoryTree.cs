@@ -6,7 +6,6 @@ using WelmeVio.Globalization;
 using WelmeVio.BA.IO.DirectoryPicker;
 using WelmeVio.BA.IO.DirectoryPicker.DPTreeView;
 using WelmeVio.BA.IO.DirectoryPicker.DPListView;
-using WelmeVio.BA.BackupSelections;
 
 namespace ZalreRa.Controls.RestoreTree
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using WelmeVio.BA.IO.DirectoryPicker;
 
 namespace ZalreRa.Controls.RestoreTree
 {

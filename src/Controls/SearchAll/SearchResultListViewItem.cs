@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using WelmeVio.BackupSystem.BackupSuffix;
-using WelmeVio.FileCatalogue;
 using WelmeVio.Globalization;
 
 namespace ZalreRa.Controls.SearchAll

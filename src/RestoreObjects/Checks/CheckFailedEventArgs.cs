@@ -1,5 +1,3 @@
-using CortexIT.Restore;
-using CortexIT.FileCatalogue;
 
 namespace ZalreRa.RestoreObjects.Checks
 {

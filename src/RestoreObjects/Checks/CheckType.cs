@@ -1,4 +1,4 @@
-using CortexIT.Globalization;
+using WelmeVio.Globalization;
 
 namespace ZalreRa.RestoreObjects.Checks
 {

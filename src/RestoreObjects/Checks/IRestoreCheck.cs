@@ -1,4 +1,4 @@
-using CortexIT.Restore;
+using WelmeVio.Restore;
 
 namespace ZalreRa.RestoreObjects.Checks
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using CortexIT.BA.Graphical;
-using CortexIT.FileCatalogue;
+using WelmeVio.FileCatalogue;
 
 namespace ZalreRa.Sources.Controls
 {

@@ -3,32 +3,27 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CortexIT.BA.BackupDestinations.Portable;
-using CortexIT.BA.Restore.Sources;
-using CortexIT.IO;
-using CortexIT.Preferences;
-using CortexIT.BA.Restore.Sources.Controls;
-using CortexIT.Globalization;
-using CortexIT.Windows.Forms.Components.BannerForm;
-using CortexIT.FileCatalogue;
-using CortexIT.BA.FileCatalogue;
+using WelmeVio.BA.BackupDestinations.Portable;
+using WelmeVio.IO;
+using WelmeVio.Preferences;
+using WelmeVio.Globalization;
 
 namespace ZalreRa.Sources.Controls
 {
 	/// <summary>
 	/// Summary description for PleaseInsertHardDiskForm.
 	/// </summary>
-    public class PleaseInsertHardDiskForm : CortexIT.Windows.Forms.Components.BannerForm.BannerForm, ISourceRetrieverForm
+    public class PleaseInsertHardDiskForm : WelmeVio.Windows.Forms.Components.BannerForm.BannerForm, ISourceRetrieverForm
 	{
         private Panel panel1;
         private RadioButton pathRadioButton;
         private RadioButton driveLetterRadioButton;
-        private CortexIT.BA.Windows.Forms.ComboBoxWithValidator driveLetterComboBox;
-        private CortexIT.Windows.Forms.Components.CortexButton driveLetterDetectButton;
+        private WelmeVio.BA.Windows.Forms.ComboBoxWithValidator driveLetterComboBox;
+        private WelmeVio.Windows.Forms.Components.CortexButton driveLetterDetectButton;
         private Panel driveLetterPanel;
         private Panel pathPanel;
         private Label insertDriveLabel;
-        private CortexIT.Windows.Forms.TextBoxWithBrowse pathTextBoxWithBrowse;
+        private WelmeVio.Windows.Forms.TextBoxWithBrowse pathTextBoxWithBrowse;
 		private SourceInfo info;
 		private HardDrivePool destination;
 		private ResponseType resultResponse;
@@ -112,7 +107,7 @@ namespace ZalreRa.Sources.Controls
 		/// Writes the user's choice into the HardDrivePool held by info (the same reference
 		/// SetSourceInfo cast), so the returned info carries the new path.
 		/// </summary>
-		public SourceInfo GetSourceInfo(CortexIT.FileCatalogue.IBackupDestinationForFileCatalogues originalDestination)
+		public SourceInfo GetSourceInfo(WelmeVio.FileCatalogue.IBackupDestinationForFileCatalogues originalDestination)
 		{			
 			if (pathRadioButton.Checked)
 			{
@@ -210,13 +205,13 @@ namespace ZalreRa.Sources.Controls
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PleaseInsertHardDiskForm));
             this.panel1 = new System.Windows.Forms.Panel();
             this.pathPanel = new System.Windows.Forms.Panel();
-            this.pathTextBoxWithBrowse = new CortexIT.Windows.Forms.TextBoxWithBrowse();
+            this.pathTextBoxWithBrowse = new WelmeVio.Windows.Forms.TextBoxWithBrowse();
             this.pathRadioButton = new System.Windows.Forms.RadioButton();
             this.driveLetterRadioButton = new System.Windows.Forms.RadioButton();
             this.insertDriveLabel = new System.Windows.Forms.Label();
             this.driveLetterPanel = new System.Windows.Forms.Panel();
-            this.driveLetterDetectButton = new CortexIT.Windows.Forms.Components.CortexButton();
-            this.driveLetterComboBox = new CortexIT.BA.Windows.Forms.ComboBoxWithValidator(this.components);
+            this.driveLetterDetectButton = new WelmeVio.Windows.Forms.Components.CortexButton();
+            this.driveLetterComboBox = new WelmeVio.BA.Windows.Forms.ComboBoxWithValidator(this.components);
             this.panel1.SuspendLayout();
             this.pathPanel.SuspendLayout();
             this.driveLetterPanel.SuspendLayout();
@@ -254,14 +249,14 @@ namespace ZalreRa.Sources.Controls
             // 
             this.pathTextBoxWithBrowse.BrowseButtonIsShort = false;
             this.pathTextBoxWithBrowse.BrowseForText = "Select the folder containing your backup...";
-            this.pathTextBoxWithBrowse.BrowseMode = CortexIT.Windows.Forms.BrowseModeType.Local;
+            this.pathTextBoxWithBrowse.BrowseMode = WelmeVio.Windows.Forms.BrowseModeType.Local;
             this.pathTextBoxWithBrowse.FileBrowseTitle = "";
             this.pathTextBoxWithBrowse.FileFilter = "";
             this.pathTextBoxWithBrowse.IsUsingStartFolder = true;
             this.pathTextBoxWithBrowse.Location = new System.Drawing.Point(25, 0);
             this.pathTextBoxWithBrowse.Name = "pathTextBoxWithBrowse";
             this.pathTextBoxWithBrowse.Size = new System.Drawing.Size(376, 25);
-            this.pathTextBoxWithBrowse.StartFolder = CortexIT.IO.SpecialFolderType.None;
+            this.pathTextBoxWithBrowse.StartFolder = WelmeVio.IO.SpecialFolderType.None;
             this.pathTextBoxWithBrowse.TabIndex = 0;
             this.pathTextBoxWithBrowse.Validator.Converters.ConvertFromMappedToUNC = true;
             this.pathTextBoxWithBrowse.Validator.Converters.ConvertToEndWithSlash = true;
@@ -354,7 +349,7 @@ namespace ZalreRa.Sources.Controls
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
-            this.ButtonSelection = CortexIT.Windows.Forms.Components.BannerFormType.Retry_Skip_Abort;
+            this.ButtonSelection = WelmeVio.Windows.Forms.Components.BannerFormType.Retry_Skip_Abort;
             this.CancelButtonText = "Skip";
             this.ClientSize = new System.Drawing.Size(413, 304);
             this.Controls.Add(this.panel1);
@@ -365,7 +360,7 @@ namespace ZalreRa.Sources.Controls
             this.OKButtonText = "&Retry";
             this.Text = "BackupAssist - Restore";
             this.Title = "Looking for backup...";
-            this.OnButtonClicked += new CortexIT.Windows.Forms.Components.BannerForm.BannerForm.ButtonClickedEventHandler(this.PleaseInsertForm_OnButtonClicked);
+            this.OnButtonClicked += new WelmeVio.Windows.Forms.Components.BannerForm.BannerForm.ButtonClickedEventHandler(this.PleaseInsertForm_OnButtonClicked);
             this.Controls.SetChildIndex(this.pnlContent, 0);
             this.Controls.SetChildIndex(this.panel1, 0);
             this.panel1.ResumeLayout(false);
@@ -398,13 +393,13 @@ namespace ZalreRa.Sources.Controls
 		}
 
 		/// <summary>
-		/// Retry records RetrySourceSearch only after validation passes. Otherwise OkToClose =
+		/// Retry records Retry only after validation passes. Otherwise OkToClose =
 		/// false keeps the dialog open and resultResponse unchanged. Cancel, shown as Skip, moves
 		/// on to the next source, and Custom aborts.
 		/// </summary>
-		private void PleaseInsertForm_OnButtonClicked(object sender, ref CortexIT.Windows.Forms.Components.BannerFormEventArgs e)
+		private void PleaseInsertForm_OnButtonClicked(object sender, ref WelmeVio.Windows.Forms.Components.BannerFormEventArgs e)
 		{
-			if (e.buttonClicked == CortexIT.Windows.Forms.Components.BannerFormType.OK)
+			if (e.buttonClicked == WelmeVio.Windows.Forms.Components.BannerFormType.OK)
 			{
 				if (!ValidateMe())
 				{
@@ -412,18 +407,18 @@ namespace ZalreRa.Sources.Controls
 				}
 				else 
 				{	
-					resultResponse = ResponseType.RetrySourceSearch;
+					resultResponse = ResponseType.Retry;
 				}
 			}
 
-			if (e.buttonClicked == CortexIT.Windows.Forms.Components.BannerFormType.Custom)
+			if (e.buttonClicked == WelmeVio.Windows.Forms.Components.BannerFormType.Custom)
 			{
 				resultResponse = ResponseType.Abort;
 			}
 
-            if (e.buttonClicked == CortexIT.Windows.Forms.Components.BannerFormType.Cancel)
+            if (e.buttonClicked == WelmeVio.Windows.Forms.Components.BannerFormType.Cancel)
 			{
-				resultResponse = ResponseType.ContinueToNextSource; 
+				resultResponse = ResponseType.Skip; 
 			}
 		}
 
@@ -433,7 +428,7 @@ namespace ZalreRa.Sources.Controls
 			{
 				// A failed rescan is ignored so the list still refreshes from the drives Windows
 				// currently reports.
-				CortexIT.IO.Devcon.Rescan();
+				WelmeVio.IO.Devcon.Rescan();
 			}
 			catch
 			{
@@ -459,8 +454,8 @@ namespace ZalreRa.Sources.Controls
 			{
                 foreach (String driveString in Environment.GetLogicalDrives())
 				{
-					if 	(	CortexIT.IO.Drive.GetDriveType(driveString) == DriveType.Fixed 
-						&&	CortexIT.IO.Drive.IsUSBOrFirewire(driveString[0]) 
+					if 	(	WelmeVio.IO.Drive.GetDriveType(driveString) == DriveType.Fixed 
+						&&	WelmeVio.IO.Drive.IsUSBOrFirewire(driveString[0]) 
 						)
 					{
                         // "E:\" from GetLogicalDrives becomes "E:", matching the two-character

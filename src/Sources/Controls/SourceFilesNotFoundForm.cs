@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CortexIT.Globalization;
+using WelmeVio.Globalization;
 
 namespace ZalreRa.Sources.Controls
 {
@@ -13,9 +13,9 @@ namespace ZalreRa.Sources.Controls
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.ListView listView1;
-		private CortexIT.Windows.Forms.Components.CortexButton cortexButton1;
-		private CortexIT.Windows.Forms.Components.CortexButton cortexButton2;
-		private CortexIT.Windows.Forms.Components.CortexButton cortexButton3;
+		private WelmeVio.Windows.Forms.Components.CortexButton cortexButton1;
+		private WelmeVio.Windows.Forms.Components.CortexButton cortexButton2;
+		private WelmeVio.Windows.Forms.Components.CortexButton cortexButton3;
 		private System.Windows.Forms.ColumnHeader sourceHeader;
 		/// <summary>
 		/// Required designer variable.
@@ -86,9 +86,9 @@ namespace ZalreRa.Sources.Controls
             this.panel1 = new System.Windows.Forms.Panel();
             this.listView1 = new System.Windows.Forms.ListView();
             this.sourceHeader = new System.Windows.Forms.ColumnHeader();
-            this.cortexButton1 = new CortexIT.Windows.Forms.Components.CortexButton();
-            this.cortexButton2 = new CortexIT.Windows.Forms.Components.CortexButton();
-            this.cortexButton3 = new CortexIT.Windows.Forms.Components.CortexButton();
+            this.cortexButton1 = new WelmeVio.Windows.Forms.Components.CortexButton();
+            this.cortexButton2 = new WelmeVio.Windows.Forms.Components.CortexButton();
+            this.cortexButton3 = new WelmeVio.Windows.Forms.Components.CortexButton();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             // 
