@@ -143,6 +143,8 @@ namespace ZalreRa
 			if (!controller.HasExecutionKeys || key == null)
 				return;
 
+			selectJobController.Reload();
+
 			foreach (CatalogueMetadata metadata in controller.RUIDP.Metadata.CacheMetadata.Values)
 			{
 				if (metadata.GetCatalogueKey() == key)
@@ -162,7 +164,7 @@ namespace ZalreRa
 			stepControlPanel1.Height = browse ? selectJobControl.Height : 400;
 			innerLayoutPanel.RowStyles[1] = browse ? new RowStyle() : new RowStyle(SizeType.Percent, 100F);
 			innerLayoutPanel.RowStyles[2] = browse ? new RowStyle(SizeType.Percent, 100F) : new RowStyle();
-			MainFormController.Instance.RestoreMode = browse ? RestoreModeType.Browse : RestoreModeType.Search;
+			MainFormController.Instance.RestoreMode = browse ? RestoreModeType.Browse : searchAllControl.ActiveRestoreMode;
 		}
 
 		/// <summary>

@@ -1,6 +1,3 @@
-using CortexIT.Core.Objects;
-using CortexIT.BA.Graphical;
-using CortexIT.BA.Images;
 
 namespace ZalreRa.Reporting
 {
@@ -21,7 +18,7 @@ namespace ZalreRa.Reporting
             get;
         }
 
-        CortexIT.BA.Images.ResultImagesType Result
+        WelmeVio.BA.Images.ResultImagesType Result
         {
             get;
             set;

@@ -2,10 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using WelmeVio.BA.Restore.Reporting;
 using WelmeVio.Globalization;
-using WelmeVio.Windows.Forms.BorderedPanels;
-using WelmeVio.Windows.Forms.Components;
 
 namespace ZalreRa.Reporting.Controls
 {

@@ -7,11 +7,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using WelmeVio.Advanced;
-using WelmeVio.BA.Restore.Reporting;
 using WelmeVio.Globalization;
-using WelmeVio.Windows.Forms;
-using WelmeVio.Windows.Forms.BackgroundPainters;
 using WelmeVio.Windows.Forms.BorderedPanels;
 using WelmeVio.Custom;
 

@@ -6,7 +6,6 @@ namespace ZalreRa.Reporting.Controls
 	using System.Drawing;
 	using System.Windows.Forms;
 	using WelmeVio.BA.Images;
-	using WelmeVio.BA.Restore.Reporting;
 	using WelmeVio.Globalization;
 	using WelmeVio.Windows.Forms.BorderedPanels;
 	using WelmeVio.Windows.Forms.Components;
@@ -442,6 +441,12 @@ namespace ZalreRa.Reporting.Controls
 		
 
 		}
+
+		// Bound to the subtitle labels: the category, the number of rows and the section result.
+		// Empty until SetSettings gives the section a setting.
+		public string SubTitle1 { get { return setting == null ? string.Empty : setting.Category; } }
+		public string SubTitle2 { get { return setting == null ? string.Empty : setting.ReportEventArgs.Count.ToString(); } }
+		public string SubTitle3 { get { return setting == null ? string.Empty : setting.Result.ToString(); } }
 
 		#region Localized settings
 

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using WelmeVio.BackupAssist;
+using WelmeVio.BackupAssist.Diagnostics.UI;
+using Xunit;
+using ZalreRa.Settings;
+
+namespace ZalreRa.Tests
+{
+	public class StartTests : IDisposable
+	{
+		private readonly TestBackups backups = new TestBackups();
+
+		public StartTests()
+		{
+			Dictionary<string, string> files = new Dictionary<string, string> { { "a.txt", "a" } };
+			backups.Add("backups/a1", "catalogues", "Alpha", new DateTime(2026, 12, 1, 9, 0, 0), "KA", files);
+			backups.Add("backups/b1", "catalogues", "Beta", new DateTime(2026, 12, 2, 9, 0, 0), "KB", files);
+			Environment.SetEnvironmentVariable("ZALRERA_CATALOGUES", backups.PathOf("catalogues"));
+			Environment.SetEnvironmentVariable("ZALRERA_SETTINGS_DIR", backups.PathOf("settings"));
+			Environment.SetEnvironmentVariable("ZALRERA_LOG", backups.PathOf("restore.log"));
+		}
+
+		public void Dispose()
+		{
+			backups.Dispose();
+		}
+
+		[Fact]
+		public void StartShowsWelcomeScreenThenMainWindowWithTheKnownBackups()
+		{
+			bool welcomeShown = false;
+			string label = null;
+			Ui.Run(() =>
+			{
+				MainFormController.Instance.ClearCatalogues();
+				RestoreUISettings.Instance.ShowSplashScreen = true;
+				Form main = Program.GetMainForm();
+				DateTime end = DateTime.Now.AddSeconds(30);
+				Ui.Poll(() =>
+				{
+					WelcomeScreenForm welcome = Ui.OpenForm<WelcomeScreenForm>();
+					if (welcome != null)
+					{
+						welcomeShown = true;
+						((CheckBox)Ui.Find(welcome, "cbx_neverShow")).Checked = true;
+						((Button)Ui.Find(welcome, "btn_Close")).PerformClick();
+						return false;
+					}
+					label = Ui.Find(main, "messageLabel").Text;
+					if (label == "2 backups loaded" || DateTime.Now > end)
+					{
+						main.Close();
+						return true;
+					}
+					return false;
+				});
+				Application.Run(main);
+			});
+
+			Assert.True(welcomeShown);
+			Assert.Equal("2 backups loaded", label);
+			// The choice was saved: settings loaded anew no longer show the welcome screen.
+			RestoreUISettings reloaded = (RestoreUISettings)Activator.CreateInstance(typeof(RestoreUISettings), true);
+			Assert.False(reloaded.ShowSplashScreen);
+		}
+
+		private class TestProgram : Program
+		{
+			public TestProgram() : base(new string[0])
+			{
+			}
+
+			public void Handle(Exception e)
+			{
+				HandleException(ExceptionCatchMethod.ThreadException, e.GetType().Name, e);
+			}
+		}
+
+		[Fact]
+		public void UnhandledExceptionsAreLoggedAndOnlyUnknownOnesShowThePopup()
+		{
+			List<string> popups = new List<string>();
+			Ui.Run(() =>
+			{
+				TestProgram program = new TestProgram();
+				Ui.Poll(() =>
+				{
+					ExceptionPopup popup = Ui.OpenForm<ExceptionPopup>();
+					if (popup == null) return false;
+					popups.Add(popup.Text);
+					popup.Close();
+					return true;
+				});
+				program.Handle(new InvalidOperationException("Something broke"));
+				program.Handle(new InvalidOperationException("Error creating window handle."));
+			});
+
+			Assert.Single(popups);
+			string log = File.ReadAllText(backups.PathOf("restore.log"));
+			Assert.Contains("Something broke", log);
+			Assert.Contains("Error creating window handle.", log);
+		}
+	}
+}

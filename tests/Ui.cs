@@ -1,0 +1,61 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ZalreRa.Tests
+{
+	/// <summary>Runs test code on an STA thread, as the program runs its windows.</summary>
+	public static class Ui
+	{
+		public static void Run(Action action)
+		{
+			Exception error = null;
+			Thread thread = new Thread(() =>
+			{
+				try { action(); }
+				catch (Exception e) { error = e; }
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.Start();
+			Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "UI thread did not finish");
+			if (error != null)
+				throw new Exception("On the UI thread: " + error.Message, error);
+		}
+
+		/// <summary>
+		/// Calls poll every 100 ms on the UI thread (while dialogs are open too) until it returns
+		/// true or 20 seconds pass.
+		/// </summary>
+		public static System.Windows.Forms.Timer Poll(Func<bool> poll)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			DateTime end = DateTime.Now.AddSeconds(20);
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				if (poll() || DateTime.Now > end)
+					timer.Stop();
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>The open form of type T, or null.</summary>
+		public static T OpenForm<T>() where T : Form
+		{
+			foreach (Form form in Application.OpenForms)
+				if (form is T && form.Visible)
+					return (T)form;
+			return null;
+		}
+
+		public static Control Find(Control parent, string name)
+		{
+			Control[] found = parent.Controls.Find(name, true);
+			return found.Length > 0 ? found[0] : null;
+		}
+	}
+}
