@@ -60,6 +60,8 @@ namespace ZalreRa
 
 			newRestoreToolStripMenuItem.Click += delegate { controller.ShowLoadCataloguesForm(); };
 			messageLabel.Text = controller.GetBackupLoadedString();
+
+			ShowWelcomeScreen();
 		}
 
 		private void BuildViews()
@@ -77,57 +79,68 @@ namespace ZalreRa
 			modePanel.Controls.Add(browseRadioButton);
 			modePanel.Controls.Add(searchRadioButton);
 			stepControlPanel2.Controls.Add(modePanel);
-			stepControlPanel2.Height = 30;
 
 			selectJobControl.Controller = selectJobController;
 			restoreDirectoryTree.Controller = selectJobController;
 			restoreTreeDetails.Controller = selectJobController;
 			restoreDirectoryTree.FileDetailListView = restoreTreeDetails.ListView;
 
-			selectJobControl.Dock = DockStyle.Fill;
-			stepControlPanel1.Controls.Add(selectJobControl);
-			stepControlPanel1.Height = selectJobControl.Height;
-
-			searchAllControl.Dock = DockStyle.Fill;
-			searchAllControl.Visible = false;
-			stepControlPanel1.Controls.Add(searchAllControl);
-
+			// The browse view: the backup selection on the left, its folders and files beside it.
+			selectJobControl.Dock = DockStyle.Left;
+			selectJobControl.Width = 250;
 			treeSplit.Dock = DockStyle.Fill;
 			restoreDirectoryTree.Dock = DockStyle.Fill;
 			restoreTreeDetails.Dock = DockStyle.Fill;
 			treeSplit.Panel1.Controls.Add(restoreDirectoryTree);
 			treeSplit.Panel2.Controls.Add(restoreTreeDetails);
-			stepControlPanel3.Controls.Add(treeSplit);
-			innerLayoutPanel.RowStyles[2] = new RowStyle(SizeType.Percent, 100F);
+			stepControlPanel1.Controls.Add(treeSplit);
+			stepControlPanel1.Controls.Add(selectJobControl);
+
+			searchAllControl.Dock = DockStyle.Fill;
+			searchAllControl.Visible = false;
+			stepControlPanel1.Controls.Add(searchAllControl);
 
 			restoreButton.Text = lsRestore;
 			restoreButton.AutoSize = true;
 			restoreButton.Enabled = false;
-			restoreButton.Dock = DockStyle.Right;
+			restoreButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+			restoreButton.Location = new System.Drawing.Point(stepControlPanel3.Width - restoreButton.Width - 8, 6);
 			restoreButton.Click += delegate { MainFormController.Instance.Restore(); };
-			stepControlPanel4.Controls.Add(restoreButton);
-			stepControlPanel4.Height = restoreButton.Height + 6;
+			stepControlPanel3.Controls.Add(restoreButton);
+
+			// Rows: the mode switch, the view, the Restore button; the other steps stay empty.
+			for (int row = 0; row < innerLayoutPanel.RowStyles.Count; row++)
+				innerLayoutPanel.RowStyles[row] = new RowStyle(SizeType.Absolute, 0F);
+			innerLayoutPanel.RowStyles[0] = new RowStyle(SizeType.Absolute, 30F);
+			innerLayoutPanel.RowStyles[1] = new RowStyle(SizeType.Percent, 100F);
+			innerLayoutPanel.RowStyles[2] = new RowStyle(SizeType.Absolute, 40F);
 		}
 
 		/// <summary>
-		/// The welcome screen comes first, while it is enabled, then the known backups are loaded.
+		/// Shown before the main window while enabled; "Do not show this screen again" is saved.
+		/// </summary>
+		private static void ShowWelcomeScreen()
+		{
+			if (!RestoreUISettings.Instance.ShowSplashScreen)
+				return;
+
+			using (WelcomeScreenForm welcome = new WelcomeScreenForm())
+			{
+				welcome.ShowDialog();
+				if (welcome.NeverShow)
+				{
+					RestoreUISettings.Instance.ShowSplashScreen = false;
+					RestoreUISettings.Instance.SaveSettings();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Once the main window shows, the known backups are loaded.
 		/// </summary>
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
-
-			if (RestoreUISettings.Instance.ShowSplashScreen)
-			{
-				using (WelcomeScreenForm welcome = new WelcomeScreenForm())
-				{
-					welcome.ShowDialog(this);
-					if (welcome.NeverShow)
-					{
-						RestoreUISettings.Instance.ShowSplashScreen = false;
-						RestoreUISettings.Instance.SaveSettings();
-					}
-				}
-			}
 
 			MainFormController.Instance.CataloguesLoadKnown(int.MaxValue);
 			SelectJobFromArgs();
@@ -161,9 +174,6 @@ namespace ZalreRa
 			selectJobControl.Visible = browse;
 			treeSplit.Visible = browse;
 			searchAllControl.Visible = !browse;
-			stepControlPanel1.Height = browse ? selectJobControl.Height : 400;
-			innerLayoutPanel.RowStyles[1] = browse ? new RowStyle() : new RowStyle(SizeType.Percent, 100F);
-			innerLayoutPanel.RowStyles[2] = browse ? new RowStyle(SizeType.Percent, 100F) : new RowStyle();
 			MainFormController.Instance.RestoreMode = browse ? RestoreModeType.Browse : searchAllControl.ActiveRestoreMode;
 		}
 
