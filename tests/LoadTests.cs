@@ -50,6 +50,22 @@ namespace ZalreRa.Tests
 		}
 
 		[Fact]
+		public void ChosenFolderLoadsItsBackupsAndRecordsTheirLocation()
+		{
+			Ui.Run(() =>
+			{
+				controller.CataloguesLoadKnown(int.MaxValue);
+				Ui.Poll(() => Ui.ChooseFolder(backups.PathOf("elsewhere")));
+				controller.CataloguesBrowseAndLoad(int.MaxValue);
+			});
+
+			Assert.Equal("4 backups loaded", controller.GetBackupLoadedString());
+			CatalogueKey key = new CatalogueKey("Gamma", new DateTime(2026, 12, 4, 9, 0, 0));
+			IBackupDestinationWithDestinationPath location = (IBackupDestinationWithDestinationPath)controller.GetAlternateLocationForCatalogueKey(key);
+			Assert.Equal(backups.PathOf("elsewhere/c1"), location.DestinationPath);
+		}
+
+		[Fact]
 		public void TapeDrivesAddNothingWhenNoneIsFound()
 		{
 			Ui.Run(() =>

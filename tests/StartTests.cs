@@ -37,7 +37,7 @@ namespace ZalreRa.Tests
 			{
 				MainFormController.Instance.ClearCatalogues();
 				RestoreUISettings.Instance.ShowSplashScreen = true;
-				Form main = Program.GetMainForm();
+				Form main = null;
 				DateTime end = DateTime.Now.AddSeconds(30);
 				Ui.Poll(() =>
 				{
@@ -49,6 +49,7 @@ namespace ZalreRa.Tests
 						((Button)Ui.Find(welcome, "btn_Close")).PerformClick();
 						return false;
 					}
+					if (main == null) return false;
 					label = Ui.Find(main, "messageLabel").Text;
 					if (label == "2 backups loaded" || DateTime.Now > end)
 					{
@@ -57,6 +58,7 @@ namespace ZalreRa.Tests
 					}
 					return false;
 				});
+				main = Program.GetMainForm();
 				Application.Run(main);
 			});
 

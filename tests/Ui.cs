@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -50,6 +51,24 @@ namespace ZalreRa.Tests
 				if (form is T && form.Visible)
 					return (T)form;
 			return null;
+		}
+
+		/// <summary>
+		/// Answers the toolkit's open folder dialog with path, as a user picking that folder would.
+		/// </summary>
+		public static bool ChooseFolder(string path)
+		{
+			foreach (Form form in Application.OpenForms)
+			{
+				FieldInfo owner = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
+				FolderBrowserDialog dialog = owner == null ? null : owner.GetValue(form) as FolderBrowserDialog;
+				if (dialog == null || !form.Visible)
+					continue;
+				dialog.SelectedPath = path;
+				form.DialogResult = DialogResult.OK;
+				return true;
+			}
+			return false;
 		}
 
 		public static Control Find(Control parent, string name)

@@ -56,7 +56,8 @@ namespace WelmeVio
 				return false;
 
 			DateTime first = Clamp(min.Date);
-			DateTime last = Clamp(max.Date);
+			// The whole last day, so a run on that day is inside the range.
+			DateTime last = Clamp(max.Date < DateTime.MaxValue.Date ? max.Date.AddDays(1).AddTicks(-1) : max);
 			if (first > last)
 				return false;
 
@@ -84,7 +85,7 @@ namespace WelmeVio
 		private static DateTime Clamp(DateTime value)
 		{
 			DateTime lowest = DateTimePicker.MinimumDateTime;
-			DateTime highest = DateTimePicker.MaximumDateTime.Date;
+			DateTime highest = DateTimePicker.MaximumDateTime;
 			return value < lowest ? lowest : value > highest ? highest : value;
 		}
 	}
