@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using WelmeVio.Activities;
 using WelmeVio.BA.Images;
 using WelmeVio.FileCatalogue;
 using WelmeVio.Globalization;
@@ -87,6 +88,7 @@ namespace ZalreRa.Confirmation
             report = new ReportSettings(restoreObject.JobName, DateTime.Now);
 
             restoreObject.reportItem += restoreObject_reportItem;
+            restoreObject.progressUpdate += restoreObject_progressUpdate;
             restoreObject.checkFailed += restoreObject_checkFailed;
             restoreObject.runWorkerCompleted += restoreObject_runWorkerCompleted;
 
@@ -107,9 +109,18 @@ namespace ZalreRa.Confirmation
             report.Add(e);
         }
 
+        /// <summary>
+        /// The steps of the restore make the report's process section.
+        /// </summary>
+        private void restoreObject_progressUpdate(object sender, ProgressEventArgs args)
+        {
+            report.Add(new ReportEventArgs(args.Text, ReportCategoryType.Process));
+        }
+
         private void restoreObject_runWorkerCompleted(object sender, EventArgs e)
         {
             restoreObject.reportItem -= restoreObject_reportItem;
+            restoreObject.progressUpdate -= restoreObject_progressUpdate;
             restoreObject.checkFailed -= restoreObject_checkFailed;
             restoreObject.runWorkerCompleted -= restoreObject_runWorkerCompleted;
 
