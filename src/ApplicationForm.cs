@@ -57,6 +57,7 @@ namespace ZalreRa
 			controller.repositoryUpdated += new EventHandler(controller_RepositoryUpdated);
 			controller.selectionsChanged += new EventHandler(controller_SelectionsChanged);
 			controller.RestoreMode = RestoreModeType.Browse;
+			FormClosed += delegate { selectJobController.Dispose(); };
 
 			newRestoreToolStripMenuItem.Click += delegate { controller.ShowLoadCataloguesForm(); };
 			messageLabel.Text = controller.GetBackupLoadedString();

@@ -20,7 +20,7 @@ namespace ZalreRa.Controls
     /// setter narrows the next level. When no control pushes anything back, the controller narrows
     /// the next level itself with the selection it keeps.
     /// </remarks>
-    public class SelectJobController : IProvideRestoreObject
+    public class SelectJobController : IProvideRestoreObject, IDisposable
     {
         static SelectJobController()
         {
@@ -299,6 +299,14 @@ namespace ZalreRa.Controls
             {
                 Reload();
             }
+        }
+
+        /// <summary>
+        /// Stops following the loaded backups, once the view that shows this is gone.
+        /// </summary>
+        public void Dispose()
+        {
+            MainFormController.Instance.repositoryUpdated -= new EventHandler(MainFormController_repositoryUpdated);
         }
 
         private void directoryPickerController_HasChangedChanged(object sender, EventArgs e)
