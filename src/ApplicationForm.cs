@@ -57,7 +57,7 @@ namespace ZalreRa
 			controller.repositoryUpdated += new EventHandler(controller_RepositoryUpdated);
 			controller.selectionsChanged += new EventHandler(controller_SelectionsChanged);
 			controller.RestoreMode = RestoreModeType.Browse;
-			FormClosed += delegate { selectJobController.Dispose(); };
+			FormClosed += new FormClosedEventHandler(ApplicationForm_FormClosed);
 
 			newRestoreToolStripMenuItem.Click += delegate { controller.ShowLoadCataloguesForm(); };
 			messageLabel.Text = controller.GetBackupLoadedString();
@@ -167,6 +167,16 @@ namespace ZalreRa
 					return;
 				}
 			}
+		}
+
+		/// <summary>
+		/// The window and its browse controller stop following the shared controller.
+		/// </summary>
+		private void ApplicationForm_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			MainFormController.Instance.repositoryUpdated -= new EventHandler(controller_RepositoryUpdated);
+			MainFormController.Instance.selectionsChanged -= new EventHandler(controller_SelectionsChanged);
+			selectJobController.Dispose();
 		}
 
 		private void modeRadioButton_CheckedChanged(object sender, EventArgs e)

@@ -25,6 +25,8 @@ namespace ZalreRa.Tests
 
 		public void Dispose()
 		{
+			// The closed main window is no owner for later dialogs.
+			MainFormController.Instance.Owner = null;
 			backups.Dispose();
 		}
 

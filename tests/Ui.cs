@@ -20,6 +20,7 @@ namespace ZalreRa.Tests
 				catch (Exception e) { error = e; }
 			});
 			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
 			thread.Start();
 			Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "UI thread did not finish");
 			if (error != null)

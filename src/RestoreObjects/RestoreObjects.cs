@@ -473,6 +473,10 @@ namespace ZalreRa.RestoreObjects
         private void rObj_sourceUnavailable(object sender, ZalreRa.RestoreObjects.Checks.CheckFailedEventArgs args)
         {
             OnSourceUnavailable(sender, args);
+
+            // An Abort answer for one job stops the jobs after it too.
+            if (args.Response == ResponseType.Abort)
+                aborted = true;
         }
         #endregion
     }
