@@ -17,6 +17,7 @@ using ZalreRa.Reporting.Controls;
 using ZalreRa.RestoreObjects;
 using ZalreRa.RestoreObjects.Checks;
 using ZalreRa.Sources;
+using ZalreRa.Sources.Controls;
 using TraverserPath = WelmeVio.Traverser.Path;
 
 namespace ZalreRa.Tests
@@ -82,6 +83,20 @@ namespace ZalreRa.Tests
 			return File.Exists(path) ? File.ReadAllText(path) : null;
 		}
 
+		/// <summary>Runs the restore as the confirmation dialog does and returns its report.</summary>
+		private static ReportSettings RunConfirmed(IRestoreObject job)
+		{
+			ConfirmationController confirmation = new ConfirmationController(job);
+			ManualResetEvent done = new ManualResetEvent(false);
+			confirmation.RestoreCompleted += delegate { done.Set(); };
+			Ui.Run(() =>
+			{
+				confirmation.StartRestore();
+				Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)), "restore did not complete");
+			});
+			return confirmation.Report;
+		}
+
 		[Fact]
 		public void SelectedFilesAreRestoredToAnotherFolderAndReported()
 		{
@@ -90,22 +105,13 @@ namespace ZalreRa.Tests
 			RestoreObject job = Job("Alpha", "docs");
 			string folder = backups.PathOf("out");
 			job.AlternateDestination = new FolderRestoreDestination(folder);
-			ConfirmationController confirmation = new ConfirmationController(job);
-			ManualResetEvent done = new ManualResetEvent(false);
-			confirmation.RestoreCompleted += delegate { done.Set(); };
-
-			Ui.Run(() =>
-			{
-				confirmation.StartRestore();
-				Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)), "restore did not complete");
-			});
+			ReportSettings report = RunConfirmed(job);
 
 			Assert.Equal("docs/a.txt of Alpha", Restored(folder, "docs/a.txt"));
 			Assert.Equal("docs/sub/b.txt of Alpha", Restored(folder, "docs/sub/b.txt"));
 			Assert.Null(Restored(folder, "other/c.txt"));
 			Assert.Equal(TaskOutcome.Completed, job.Result);
 
-			ReportSettings report = confirmation.Report;
 			Assert.Equal("Alpha", report.JobName);
 			Assert.Equal(ResultImagesType.Good, report.Result.ResultType);
 			string category = "Restore of " + root;
@@ -116,6 +122,22 @@ namespace ZalreRa.Tests
 			Assert.Contains("Starting restore", lines);
 			Assert.Contains("2 files restored", lines);
 			Assert.Equal("Restore completed", lines.Last());
+		}
+
+		[Fact]
+		public void FilesMissingFromTheBackupAreErrorsAndOnlyTheFirstTenAreListed()
+		{
+			string root = Backup("Holes", 0, null, Enumerable.Range(1, 12).Select(i => "docs/f" + i + ".txt").ToArray());
+			Directory.Delete(Path.Combine(root, "data"), true);
+			LoadKnown();
+			RestoreObject job = Job("Holes", "docs");
+			job.AlternateDestination = new FolderRestoreDestination(backups.PathOf("out"));
+
+			List<ReportEventArgs> errors = RunConfirmed(job).GetOrAddSection(ReportCategoryType.ErrorsWarnings).ReportEventArgs.Cast<ReportEventArgs>().ToList();
+
+			Assert.Equal(11, errors.Count);
+			Assert.All(errors.Take(10), e => Assert.Contains(backups.Original("docs/f"), e.String2));
+			Assert.Equal("2 additional errors", errors.Last().String2);
 		}
 
 		[Fact]
@@ -151,6 +173,58 @@ namespace ZalreRa.Tests
 			Assert.Null(Restored(backups.PathOf("out2"), "docs/a.txt"));
 			string skipped = "The backup for Moved - " + Run.ToString("ddd HH:mm") + " was not found and the user elected to skip this restore";
 			Assert.Equal(new[] { skipped }, Lines(report, ReportCategoryType.ErrorsWarnings));
+		}
+
+		[Fact]
+		public void MissingBackupDialogRetriesOnlyWithAValidPathAndAnswersSkipOrAbort()
+		{
+			Backup("Gone", 0, null, "docs/a.txt");
+			LoadKnown();
+			FileCatalogue catalogue = Job("Gone", "docs").Catalogue;
+			List<ResponseType> answers = new List<ResponseType>();
+			bool refusedEmptyPath = false;
+			string retryPath = null;
+
+			Ui.Run(() =>
+			{
+				foreach (string button in new[] { "Retry", "Skip", "Abort restore" })
+				{
+					using (PleaseInsertHardDiskForm form = new PleaseInsertHardDiskForm())
+					{
+						form.SetSourceInfo(new SourceInfo(catalogue));
+						int step = 0;
+						Ui.Poll(() =>
+						{
+							Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible && f.GetType().Name.Contains("MessageBox"));
+							if (message != null)
+							{
+								refusedEmptyPath = form.Visible;
+								message.Close();
+								return false;
+							}
+							if (!form.Visible)
+								return false;
+							Control path = Ui.Find(form, "pathTextBoxWithBrowse");
+							if (button == "Retry" && step == 0)
+								path.Text = "";
+							else if (button == "Retry")
+								path.Text = backups.PathOf("found");
+							step++;
+							// Clicked after this tick, so a message box it opens can be answered by the next.
+							form.BeginInvoke(new MethodInvoker(((Button)Descendants(form).First(c => c is Button && c.Text.Replace("&", "") == button)).PerformClick));
+							return button != "Retry" || step > 1;
+						});
+						form.ShowDialog();
+						answers.Add(form.ResultResponse);
+						if (button == "Retry")
+							retryPath = ((WelmeVio.FileCatalogue.IBackupDestinationWithDestinationPath)form.GetSourceInfo(null).Location).DestinationPath;
+					}
+				}
+			});
+
+			Assert.True(refusedEmptyPath);
+			Assert.Equal(new[] { ResponseType.Retry, ResponseType.Skip, ResponseType.Abort }, answers.ToArray());
+			Assert.StartsWith(backups.PathOf("found"), retryPath);
 		}
 
 		[Fact]
