@@ -55,14 +55,19 @@ namespace ZalreRa.Tests
 			Ui.Run(() =>
 			{
 				controller.CataloguesLoadKnown(int.MaxValue);
-				Ui.Poll(() => Ui.ChooseFolder(backups.PathOf("elsewhere")));
+				Ui.Poll(() => Ui.ChooseFolder(backups.Root));
 				controller.CataloguesBrowseAndLoad(int.MaxValue);
 			});
 
-			Assert.Equal("4 backups loaded", controller.GetBackupLoadedString());
-			CatalogueKey key = new CatalogueKey("Gamma", new DateTime(2026, 12, 4, 9, 0, 0));
-			IBackupDestinationWithDestinationPath location = (IBackupDestinationWithDestinationPath)controller.GetAlternateLocationForCatalogueKey(key);
-			Assert.Equal(backups.PathOf("elsewhere/c1"), location.DestinationPath);
+			// The known three, the deleted one and Gamma, each once, each at its backup's root.
+			Assert.Equal("5 backups loaded", controller.GetBackupLoadedString());
+			Assert.Equal(backups.PathOf("elsewhere/c1"), LocationOf("Gamma", new DateTime(2026, 12, 4, 9, 0, 0)));
+			Assert.Equal(backups.PathOf("backups/a1"), LocationOf("Alpha", new DateTime(2026, 12, 1, 9, 0, 0)));
+		}
+
+		private string LocationOf(string job, DateTime runTime)
+		{
+			return ((IBackupDestinationWithDestinationPath)controller.GetAlternateLocationForCatalogueKey(new CatalogueKey(job, runTime))).DestinationPath;
 		}
 
 		[Fact]

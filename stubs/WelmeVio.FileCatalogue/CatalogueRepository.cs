@@ -114,9 +114,23 @@ namespace WelmeVio.FileCatalogue
 					if (metadataCacheEnabled)
 						CatalogueMetadataCache.Add(catalogue.CatalogueID, m);
 				}
-				found.Add(new KeyValuePair<CatalogueKey, Path>(key, Path.FromString(files[i])));
+				// A run found twice in one look (say in a catalogues folder and in its backup) is
+				// returned once, by the backup's own copy where there is one: the copy lies two
+				// folders below the backup's root.
+				int seen = found.FindIndex(f => f.Key == key);
+				if (seen < 0)
+					found.Add(new KeyValuePair<CatalogueKey, Path>(key, Path.FromString(files[i])));
+				else if (IsBackupsOwnCopy(files[i], catalogue))
+					found[seen] = new KeyValuePair<CatalogueKey, Path>(key, Path.FromString(files[i]));
 			}
 			return found;
+		}
+
+		private static bool IsBackupsOwnCopy(string file, FileCatalogue catalogue)
+		{
+			IBackupDestinationWithDestinationPath location = catalogue.BackupDestination as IBackupDestinationWithDestinationPath;
+			string root = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(file)));
+			return location != null && string.Equals(System.IO.Path.GetFullPath(location.DestinationPath).TrimEnd('/', '\\'), root, StringComparison.Ordinal);
 		}
 	}
 }
