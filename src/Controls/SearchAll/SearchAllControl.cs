@@ -134,14 +134,6 @@ namespace ZalreRa.Controls.SearchAll
             get { return activeRestoreMode; }
         }
 
-        /// <summary>
-        /// The results of the last search, or null.
-        /// </summary>
-        public SearchResults Results
-        {
-            get { return searchResults; }
-        }
-
         #region Layout
 
         private void InitializeComponent()

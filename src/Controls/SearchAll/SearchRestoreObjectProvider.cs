@@ -38,11 +38,6 @@ namespace ZalreRa.Controls.SearchAll
             get { return checkedResults.Count > 0; }
         }
 
-        public IList<SearchResult> CheckedResults
-        {
-            get { return checkedResults.AsReadOnly(); }
-        }
-
         public event EventHandler SelectionsChanged;
 
         /// <summary>

@@ -35,11 +35,6 @@ namespace ZalreRa.Controls.SearchAll
             get { return checkedVersions.Count > 0; }
         }
 
-        public IList<SearchResult> CheckedVersions
-        {
-            get { return checkedVersions.AsReadOnly(); }
-        }
-
         public event EventHandler SelectionsChanged;
 
         /// <summary>
