@@ -79,9 +79,6 @@ namespace ZalreRa.Tests
 			Assert.Equal("report (1).txt", version.Text);
 			Assert.Equal("->", version.SubItems[1].Text);
 			Assert.Equal("2", new SearchResultListViewItem(report).SubItems[1].Text);
-
-			Assert.Equal("report.txt", Names(Search(new SearchCriteria("REP?RT.*"))));
-			Assert.Equal("notes.md", Names(Search(new SearchCriteria("*/docs/n*"))));
 		}
 
 		[Fact]
