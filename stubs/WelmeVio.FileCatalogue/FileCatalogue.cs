@@ -27,7 +27,7 @@ namespace WelmeVio.FileCatalogue
 	/// </summary>
 	public class FileCatalogue
 	{
-		public enum MediumType { Unknown, Hard, HardDisk, USB, NetDrive, Tape }
+		public enum MediumType { Unknown, HardDisk, USB, NetDrive }
 
 		public const string Extension = ".zcat";
 		public const string CopyFolderName = "catalogue";
