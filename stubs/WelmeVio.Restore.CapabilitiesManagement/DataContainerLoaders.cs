@@ -29,4 +29,18 @@ namespace WelmeVio.Restore.CapabilitiesManagement
 			return loader.TryLoad(url, out unloader, out containerPaths, askPassword);
 		}
 	}
+
+	/// <summary>
+	/// The loader of a kind of container this machine cannot mount (VHD files, Storleap images):
+	/// a device stand-in that recognises no container.
+	/// </summary>
+	public class UnmountedContainerLoader : IDataContainerLoader
+	{
+		public bool TryLoad(string url, out IDisposable unloader, out IEnumerable<string> paths, Func<string, string> askPassword)
+		{
+			unloader = null;
+			paths = new string[0];
+			return false;
+		}
+	}
 }
