@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using WelmeVio.BackupAssist;
 using WelmeVio.BackupAssist.Diagnostics.UI;
+using WelmeVio.Windows.Forms.Popups;
 using Xunit;
 using ZalreRa.Settings;
 
@@ -40,7 +42,6 @@ namespace ZalreRa.Tests
 				MainFormController.Instance.ClearCatalogues();
 				RestoreUISettings.Instance.ShowSplashScreen = true;
 				Form main = null;
-				DateTime end = DateTime.Now.AddSeconds(30);
 				Ui.Poll(() =>
 				{
 					WelcomeScreenForm welcome = Ui.OpenForm<WelcomeScreenForm>();
@@ -53,12 +54,12 @@ namespace ZalreRa.Tests
 					}
 					if (main == null) return false;
 					label = Ui.Find(main, "messageLabel").Text;
-					if (label == "2 backups loaded" || DateTime.Now > end)
-					{
-						main.Close();
-						return true;
-					}
-					return false;
+					// The load has ended once its progress window is gone too; a close under that
+					// modal window can be lost.
+					if (label != "2 backups loaded" || Application.OpenForms.OfType<ProgressPopup>().Any())
+						return false;
+					main.Close();
+					return true;
 				});
 				main = Program.GetMainForm();
 				Application.Run(main);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,34 +12,64 @@ namespace ZalreRa.Tests
 	/// <summary>Runs test code on an STA thread, as the program runs its windows.</summary>
 	public static class Ui
 	{
+		/// <summary>How long a UI test's thread may run; then its windows close and the test fails.</summary>
+		private static readonly TimeSpan Limit = TimeSpan.FromMinutes(2);
+
 		public static void Run(Action action)
 		{
 			Exception error = null;
+			bool overTime = false;
+			DateTime end = DateTime.Now + Limit;
 			Thread thread = new Thread(() =>
 			{
-				try { action(); }
-				catch (Exception e) { error = e; }
+				// Ticks in every message loop of this thread, dialogs' too: past the limit it closes
+				// every window, so that no loop and no window is left to the tests after this one.
+				using (System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer())
+				{
+					watchdog.Interval = 200;
+					watchdog.Tick += delegate
+					{
+						if (DateTime.Now <= end) return;
+						overTime = true;
+						foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+						{
+							// Closed first, so that each window's own closing code runs.
+							form.Close();
+							form.Dispose();
+						}
+						Application.ExitThread();
+					};
+					watchdog.Start();
+					try { action(); }
+					catch (Exception e) { error = e; }
+				}
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.IsBackground = true;
 			thread.Start();
-			Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "UI thread did not finish");
+			if (!thread.Join(Limit + TimeSpan.FromSeconds(30)))
+			{
+				// Blocked outside any message loop: the watchdog cannot run there.
+				thread.Abort();
+				thread.Join(TimeSpan.FromSeconds(10));
+				overTime = true;
+			}
+			Assert.False(overTime, "UI thread did not finish within " + Limit.TotalSeconds + " seconds");
 			if (error != null)
 				throw new Exception("On the UI thread: " + error.Message, error);
 		}
 
 		/// <summary>
 		/// Calls poll every 100 ms on the UI thread (while dialogs are open too) until it returns
-		/// true or 20 seconds pass.
+		/// true, or until Run's limit ends the thread.
 		/// </summary>
 		public static System.Windows.Forms.Timer Poll(Func<bool> poll)
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-			DateTime end = DateTime.Now.AddSeconds(20);
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				if (poll() || DateTime.Now > end)
+				if (poll())
 					timer.Stop();
 			};
 			timer.Start();
