@@ -250,13 +250,15 @@ namespace ZalreRa.Tests
 			Assert.Equal(new[] { CheckType.PasswordRequired, CheckType.PasswordRequired }, problems.ToArray());
 			Assert.Equal("docs/a.txt of Locked", Restored(backups.PathOf("out1"), "docs/a.txt"));
 
+			RestoreObject lockedAgain = Job("Locked", "docs");
 			RestoreObjects.RestoreObjects both = new RestoreObjects.RestoreObjects();
-			both.AddRestoreObject(Job("Locked", "docs"));
+			both.AddRestoreObject(lockedAgain);
 			both.AddRestoreObject(Job("Open", "docs"));
 			both.AlternateDestination = new FolderRestoreDestination(backups.PathOf("out2"));
 			ReportSettings report = Gather(both);
 			both.checkFailed += (sender, args) => args.Response = ResponseType.Abort;
 			both.Restore();
+			Assert.Equal(TaskOutcome.Cancelled, lockedAgain.Result);
 			Assert.Null(Restored(backups.PathOf("out2"), "docs/a.txt"));
 			Assert.Null(Restored(backups.PathOf("out2"), "docs/b.txt"));
 			Assert.Contains(Lines(report, ReportCategoryType.ErrorsWarnings), line => line.StartsWith("Password was incorrect.  User chose to Abort restore from Locked"));
@@ -299,6 +301,39 @@ namespace ZalreRa.Tests
 					shown = Descendants(form).OfType<ReportSection>().Select(s => s.Category).ToList();
 			});
 			Assert.Equal(new[] { ReportCategoryType.Process, categories[0], categories[2] }, shown);
+		}
+
+		[Fact]
+		public void AbortStopsTheRunningJobAndAnExceptionThatEndsARestoreReachesTheCaller()
+		{
+			Backup("Many", 0, null, "docs/a.txt", "docs/b.txt", "docs/c.txt");
+			string gone = Backup("Gone", 1, null, "docs/d.txt");
+			LoadKnown();
+			Directory.Delete(gone, true);
+
+			RestoreObject running = Job("Many", "docs");
+			RestoreObjects.RestoreObjects all = new RestoreObjects.RestoreObjects();
+			all.AddRestoreObject(running);
+			string folder = backups.PathOf("out");
+			all.AlternateDestination = new FolderRestoreDestination(folder);
+			all.fileRestored += (path, size) => all.Abort();
+			all.Restore();
+			Assert.Equal(1, new[] { "docs/a.txt", "docs/b.txt", "docs/c.txt" }.Count(f => Restored(folder, f) != null));
+			Assert.Equal(TaskOutcome.Cancelled, running.Result);
+
+			// No handler answers the failed check, which ends the restore with an exception.
+			RestoreObject unanswered = Job("Gone", "docs");
+			Exception error = null;
+			ManualResetEvent done = new ManualResetEvent(false);
+			unanswered.runWorkerCompleted += (sender, e) =>
+			{
+				System.ComponentModel.RunWorkerCompletedEventArgs completed = e as System.ComponentModel.RunWorkerCompletedEventArgs;
+				error = completed == null ? null : completed.Error;
+				done.Set();
+			};
+			unanswered.RestoreAsync();
+			Assert.True(done.WaitOne(TimeSpan.FromSeconds(30)), "restore did not complete");
+			Assert.IsType<ApplicationException>(error);
 		}
 
 		private static IEnumerable<Control> Descendants(Control parent)

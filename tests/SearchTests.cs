@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using WelmeVio.Restore.RestoreDestination;
 using Xunit;
 using ZalreRa.Controls;
@@ -119,6 +120,26 @@ namespace ZalreRa.Tests
 			Assert.Empty(Search(job).ResultList);
 			job.AreJobCriteria = false;
 			Assert.Equal(4, Search(job).ResultList.Count);
+		}
+
+		[Fact]
+		public void SizeControlKeepsTheMinimumWhenBetweenIsChosen()
+		{
+			decimal min = 0, max = 0;
+			Ui.Run(() =>
+			{
+				using (FileSizeMinMaxControl sizes = new FileSizeMinMaxControl())
+				{
+					ComboBox option = (ComboBox)Ui.Find(sizes, "cbx_Option");
+					option.SelectedIndex = 1;
+					((NumericUpDown)Ui.Find(sizes, "nud_minimumSize")).Value = 3;
+					option.SelectedIndex = 2;
+					min = sizes.MinFileSize;
+					max = sizes.MaxFileSize;
+				}
+			});
+			Assert.Equal(3 * 1024, min);
+			Assert.Equal(3 * 1024, max);
 		}
 
 		[Fact]

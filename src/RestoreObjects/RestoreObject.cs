@@ -285,8 +285,10 @@ namespace ZalreRa.RestoreObjects
                     new string[] { category, ReportCategoryType.ErrorsWarnings }));
             }
 
+            // Passes the worker's arguments on, so an exception that ended Restore reaches the
+            // caller in their Error.
             if (runWorkerCompleted != null)
-                runWorkerCompleted(this, new EventArgs());
+                runWorkerCompleted(this, e);
         }
 
         public event Functional.Action<RestoreTask, TaskOutcome> endTask;
@@ -450,9 +452,14 @@ namespace ZalreRa.RestoreObjects
                 }
                 while (response == ResponseType.Retry);
 
-                OnProgressUpdate(lsRestoreCompleted, true);
+                // A Skip or Abort answer to the password prompt, or an Abort while the restorer
+                // ran, keeps the Cancelled outcome that Skip and Abort set.
+                if (!failedDueToPassword && !cancelled)
+                {
+                    OnProgressUpdate(lsRestoreCompleted, true);
 
-                result = TaskOutcome.Completed;
+                    result = TaskOutcome.Completed;
+                }
             }
 			catch (BootModeError exc)
 			{

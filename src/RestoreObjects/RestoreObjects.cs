@@ -28,7 +28,8 @@ namespace ZalreRa.RestoreObjects
         private IBackupDestinationForFileCatalogues alternateBackupLocation = null;
         private List<IRestoreObject> restoreObjects = new List<IRestoreObject>();
         private TaskOutcome result;
-        private bool aborted = false;
+        private volatile bool aborted = false;
+        private volatile IRestoreObject running = null;
 
         /// <summary>
         /// Shown instead of a job name when more than one job is combined.
@@ -245,12 +246,16 @@ namespace ZalreRa.RestoreObjects
         #endregion
 
         /// <summary>
-        /// Only sets a flag; Restore passes it to each job that has not started yet, just before
-        /// that job runs.
+        /// Aborts the job that is running now; Restore passes the flag to each job that has not
+        /// started yet, just before that job runs.
         /// </summary>
         public void Abort()
         {
             aborted = true;
+
+            IRestoreObject job = running;
+            if (job != null)
+                job.Abort();
         }
         /// <summary>
         /// RestorerChanged is wired here, when a job is added. The other events are wired in
@@ -273,13 +278,21 @@ namespace ZalreRa.RestoreObjects
 
 
         /// <summary>
-        /// Runs the jobs one after another on the calling thread. Every call attaches the
-        /// forwarding handlers again, so a second call on the same jobs forwards each event twice.
+        /// Runs the jobs one after another on the calling thread. Each handler is detached before it
+        /// is attached, so a second call on the same jobs still forwards each event once.
         /// </summary>
         public void Restore()
         {
             foreach (IRestoreObject rObj in restoreObjects)
             {
+                rObj.startTask -= rObj_startTask;
+                rObj.endTask -= rObj_endTask;
+                rObj.fileRestored -= rObj_fileRestored;
+                rObj.progressUpdate -= rObj_progressUpdate;
+                rObj.checkFailed -= rObj_sourceUnavailable;
+                rObj.reportItem -= rObj_reportItem;
+                rObj.MailboxMatcherEvent -= mailboxMatcherHandler;
+                rObj.ChangeOfMediumRequired -= OnChangeOfMediumRequired;
                 rObj.startTask += rObj_startTask;
                 rObj.endTask += rObj_endTask;
                 rObj.fileRestored += rObj_fileRestored;
@@ -287,9 +300,12 @@ namespace ZalreRa.RestoreObjects
                 rObj.checkFailed += rObj_sourceUnavailable;
                 rObj.reportItem += rObj_reportItem;
                 rObj.MailboxMatcherEvent += mailboxMatcherHandler;
+                rObj.ChangeOfMediumRequired += OnChangeOfMediumRequired;
+                running = rObj;
                 if (aborted)
                     rObj.Abort();
                 rObj.Restore();
+                running = null;
 
                 // Keeps the greatest TaskOutcome value seen across jobs, starting from the field's
                 // default.

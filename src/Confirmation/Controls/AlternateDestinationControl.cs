@@ -221,6 +221,9 @@ namespace ZalreRa.Confirmation.Controls
         /// <param name="e">the event arguments</param>
         private void alternateDestinationComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // The old control is detached before the field moves on to the new one.
+            if (this.restoreDestinationControl != null)
+                this.restoreDestinationControl.DestinationChanged -= this.restoreDestinationControl_DestinationChanged;
             this.restoreDestinationControl = this.provider.GetRestoreDestinationControl((RestoreDestinationType)this.alternateDestinationComboBox.SelectedEnum);
             // Every control from the provider must derive from Control; anything else throws
             // InvalidCastException here.

@@ -157,6 +157,10 @@ namespace ZalreRa.Controls.BackupSelection
 			{
 				components.Dispose();
 			}
+			if (disposing && disabledBitmap != null)
+				disabledBitmap.Dispose();
+			if (disposing && imageAttributes != null)
+				imageAttributes.Dispose();
 			base.Dispose(disposing);
 		}
 
@@ -372,7 +376,8 @@ namespace ZalreRa.Controls.BackupSelection
 		/// </summary>
 		private void jobSelectionComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (controller != null)
+			// The placeholder shown when no backups are loaded names no job, so it is not passed on.
+			if (controller != null && jobSelectionComboBox.SelectedItem.ToString() != lsNoJobNamesAvailable)
 			{
 				controller.SelectedJobName = jobSelectionComboBox.SelectedItem.ToString();
 			}
@@ -411,8 +416,8 @@ namespace ZalreRa.Controls.BackupSelection
 			if (imageAttributes==null) imageAttributes = GetImageAttributes();
 			if (disabledBitmap==null)
 			{
-				// The snapshot is taken on first use and reused for every later paint. It is sized
-				// to this whole control, not just the calendar.
+				// The snapshot is taken on the first paint after the calendar is disabled and reused
+				// until it is disabled again. It is sized to this whole control, not just the calendar.
 				disabledBitmap = new Bitmap(Width, Height);
 				dateSelectionCalendar.DrawToBitmap(disabledBitmap, ClientRectangle);
 			}
@@ -440,6 +445,10 @@ namespace ZalreRa.Controls.BackupSelection
 			// brought to the front.
 			if (!dateSelectionCalendar.Enabled)
 			{
+				// The calendar may have changed while enabled, so the next paint takes a new snapshot.
+				if (disabledBitmap != null)
+					disabledBitmap.Dispose();
+				disabledBitmap = null;
 				calendarVistaDisabledPictureBox.Visible = true;
 				calendarVistaDisabledPictureBox.BringToFront();
 				dateSelectionCalendar.Visible = false;

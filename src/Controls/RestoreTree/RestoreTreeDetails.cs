@@ -69,7 +69,7 @@ namespace ZalreRa.Controls.RestoreTree
 
                 // Set from the node already selected, because SelectedNodeChanged only fires on
                 // later changes.
-                mailboxDateRangeControl1.Visible = this.dpController.SelectedNode is WelmeVio.BA.IO.DirectoryPicker.DPTreeView.ExchangeServerNode;
+                dpController_SelectedNodeChanged(this, new WelmeVio.BA.IO.DirectoryPicker.SelectedNodeChangedEventArgs(this.dpController.SelectedNode));
 
                 browseFolderDetailListView.Controller = value;
                 value.SelectedNodeChanged += new EventHandler<WelmeVio.BA.IO.DirectoryPicker.SelectedNodeChangedEventArgs>(dpController_SelectedNodeChanged);

@@ -191,9 +191,12 @@ namespace ZalreRa.Controls.SearchAll
         }
         private void cbx_Option_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The maximum restarts at zero on every mode change. In Between, the check below then
-            // lifts it to the minimum when the minimum is above zero.
+            // The maximum restarts at zero on every mode change, without the check that would copy
+            // it into the minimum. In Between, the check below then lifts it to the minimum when
+            // the minimum is above zero.
+            this.resizeMinMax = false;
             nud_maximumSize.Value = 0;
+            this.resizeMinMax = true;
             if (cbx_Option.SelectedIndex == 2)
             {
                 nud_maximumSize.Visible = true;
