@@ -435,9 +435,9 @@ namespace ZalreRa
 			string[] tapeDrives = Devcon.FindTapeDrives();
 		    // Tape drives are addressed by their position in the FindTapeDrives result. Each
 		    // catalogue read back from tape loads one backup from the path cut back once.
-		    foreach (LoadCatalogueArgs fileName in from tapeDrive in tapeDrives.Select((x, i) => new {Value = x, Index = i}) let tapes = TapeUtilities.RestoreCataloguesFromTape(tapeDrive.Index) from tape in tapes select new LoadCatalogueArgs(PathHandler.cutBackDirectoryPath(tape), 1))
+		    foreach (LoadCatalogueArgs loadCatalogueArgs in from tapeDrive in tapeDrives.Select((x, i) => new {Value = x, Index = i}) let tapes = TapeUtilities.RestoreCataloguesFromTape(tapeDrive.Index) from tape in tapes select new LoadCatalogueArgs(PathHandler.cutBackDirectoryPath(tape), 1))
 		    {
-		        AddToRepository(fileName, progressState);
+		        AddToRepository(loadCatalogueArgs, progressState);
 		    }
 		}
 

@@ -289,7 +289,7 @@ namespace ZalreRa.RestoreObjects
                 rObj.endTask -= rObj_endTask;
                 rObj.fileRestored -= rObj_fileRestored;
                 rObj.progressUpdate -= rObj_progressUpdate;
-                rObj.checkFailed -= rObj_sourceUnavailable;
+                rObj.checkFailed -= rObj_checkFailed;
                 rObj.reportItem -= rObj_reportItem;
                 rObj.MailboxMatcherEvent -= mailboxMatcherHandler;
                 rObj.ChangeOfMediumRequired -= OnChangeOfMediumRequired;
@@ -297,7 +297,7 @@ namespace ZalreRa.RestoreObjects
                 rObj.endTask += rObj_endTask;
                 rObj.fileRestored += rObj_fileRestored;
                 rObj.progressUpdate += rObj_progressUpdate;
-                rObj.checkFailed += rObj_sourceUnavailable;
+                rObj.checkFailed += rObj_checkFailed;
                 rObj.reportItem += rObj_reportItem;
                 rObj.MailboxMatcherEvent += mailboxMatcherHandler;
                 rObj.ChangeOfMediumRequired += OnChangeOfMediumRequired;
@@ -410,7 +410,7 @@ namespace ZalreRa.RestoreObjects
                 reportItem(sender, args);
         }
 
-        private void OnSourceUnavailable(object sender, ZalreRa.RestoreObjects.Checks.CheckFailedEventArgs args)
+        private void OnCheckFailed(object sender, ZalreRa.RestoreObjects.Checks.CheckFailedEventArgs args)
         {
             if (checkFailed != null)
                 checkFailed(sender, args);
@@ -422,10 +422,10 @@ namespace ZalreRa.RestoreObjects
                 startTask(obj);
         }
 
-        private void OnEndTask(RestoreTask x1, TaskOutcome x2)
+        private void OnEndTask(RestoreTask task, TaskOutcome outcome)
         {
             if (endTask != null)
-                endTask(x1, x2);
+                endTask(task, outcome);
         }
         private void OnFileRestored(WelmeVio.Traverser.Path obj, ulong size)
         {
@@ -476,9 +476,9 @@ namespace ZalreRa.RestoreObjects
             OnFileRestored(obj, size);
         }
 
-        private void rObj_endTask(RestoreTask x1, TaskOutcome x2)
+        private void rObj_endTask(RestoreTask task, TaskOutcome outcome)
         {
-            OnEndTask(x1, x2);
+            OnEndTask(task, outcome);
         }
 
         private void rObj_startTask(RestoreTask obj)
@@ -486,9 +486,9 @@ namespace ZalreRa.RestoreObjects
             OnStartTask(obj);
         }
 
-        private void rObj_sourceUnavailable(object sender, ZalreRa.RestoreObjects.Checks.CheckFailedEventArgs args)
+        private void rObj_checkFailed(object sender, ZalreRa.RestoreObjects.Checks.CheckFailedEventArgs args)
         {
-            OnSourceUnavailable(sender, args);
+            OnCheckFailed(sender, args);
 
             // An Abort answer for one job stops the jobs after it too.
             if (args.Response == ResponseType.Abort)

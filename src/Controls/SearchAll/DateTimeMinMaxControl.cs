@@ -73,11 +73,11 @@ namespace ZalreRa.Controls.SearchAll
         /// minimum down instead. Setting a picker re-enters this once through its ValueChanged,
         /// after which the dates are equal.
         /// </summary>
-        private void EnsureMinDateLessThanMaxDate(bool MindateChanged_MaxdateChanged) 
+        private void EnsureMinDateLessThanMaxDate(bool MinDateChanged) 
         {
             if (cbx_Option.SelectedIndex == 2 && dtp_MinimumDate.Value > dtp_MaximumDate.Value)
             {
-                if (MindateChanged_MaxdateChanged)
+                if (MinDateChanged)
                 {
                     dtp_MaximumDate.Value = dtp_MinimumDate.Value;
                 }

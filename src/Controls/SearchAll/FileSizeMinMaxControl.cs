@@ -34,14 +34,14 @@ namespace ZalreRa.Controls.SearchAll
         {
             get 
             {
-                return GetMinimumSizeKB();
+                return GetMinimumSizeInBytes();
             }
         }
         public decimal MaxFileSize
         {
             get 
             {
-                return GetMaximumSizeKB();
+                return GetMaximumSizeInBytes();
             }
         }
 
@@ -49,13 +49,13 @@ namespace ZalreRa.Controls.SearchAll
         /// Returns -1 for Less than, meaning no lower bound. KB multiplies by 1024 and MB by
         /// 1024*1024, so 5 MB gives 5,242,880.
         /// </summary>
-        private decimal GetMinimumSizeKB()
+        private decimal GetMinimumSizeInBytes()
         {
             if (cbx_Option.SelectedIndex == 0)  { return -1; }
             if (cbx_MinimumSizeUnits.SelectedIndex == 0) { return nud_minimumSize.Value * 1024; }
             else { return nud_minimumSize.Value * 1024 * 1024; }
         }
-        private decimal GetMaximumSizeKB()
+        private decimal GetMaximumSizeInBytes()
         {
             if (cbx_Option.SelectedIndex == 1) { return -1; }
             // Less than uses the first spinner as the upper bound, since the second one is hidden.
@@ -84,7 +84,7 @@ namespace ZalreRa.Controls.SearchAll
         }
         private void EnsureMinSizeLessThanMaxSize(bool MinSizeChanged)
         {
-            if (this.GetMinimumSizeKB() > this.GetMaximumSizeKB())
+            if (this.GetMinimumSizeInBytes() > this.GetMaximumSizeInBytes())
             {
                 // Cleared while the other side is copied, so the ValueChanged and
                 // SelectedIndexChanged handlers this triggers don't call back into this check.
