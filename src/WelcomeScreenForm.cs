@@ -38,7 +38,7 @@ namespace ZalreRa
 		    {
 		        // Every image is assigned in turn, so the last one in the sequence is the one
 		        // shown.
-		        foreach (var image in CustomBuild.Instance.RestoreConsoleSlpashImage)
+		        foreach (var image in CustomBuild.Instance.RestoreConsoleSplashImage)
 		        {
                     pictureBox1.Image = image;
 		        }
@@ -78,7 +78,7 @@ namespace ZalreRa
         {
             get
             {
-                return !CustomBuild.Instance.RestoreConsoleSlpashImage.IsEmpty;
+                return !CustomBuild.Instance.RestoreConsoleSplashImage.IsEmpty;
             }
         }
 

@@ -133,7 +133,7 @@ namespace ZalreRa.Controls
         /// Moves on to the next catalogue: its files are taken from the start. searched is false
         /// for a catalogue that the job criteria left out.
         /// </summary>
-        public void IncrimentCatalogsSearched(bool searched)
+        public void IncrementCatalogsSearched(bool searched)
         {
             LastCatalogIndex++;
             LastFileIndex = 0;

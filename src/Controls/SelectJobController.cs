@@ -115,7 +115,7 @@ namespace ZalreRa.Controls
         }
 
         /// <summary>The runs of the selected job on the selected day.</summary>
-        public MetadataCache CacheFileteredByJobNameAndDate
+        public MetadataCache CacheFilteredByJobNameAndDate
         {
             get { return cacheByJobAndDate; }
         }

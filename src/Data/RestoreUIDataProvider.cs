@@ -38,12 +38,12 @@ namespace ZalreRa.Data
 
         public MetadataCache Metadata
         {
-            get { return ((CatalogueRepository)fcr).CatalogueMetadataCache; }
+            get { return fcr.CatalogueMetadataCache; }
         }
 
         public int NumberOfCatalogs
         {
-            get { return ((CatalogueRepository)fcr).CatalogueMetadataCache.NumberOfCatalogue; }
+            get { return fcr.CatalogueMetadataCache.NumberOfCatalogue; }
         }
 
         public Maybe<IEnumerable<string>> ExecutionKeys { private get; set; }
@@ -112,10 +112,10 @@ namespace ZalreRa.Data
         /// lastLoadedCatalogueKeys is rebuilt on every call and holds the keys from all URLs in
         /// this call.
         /// </summary>
-        public void AddRepository(string[] URls, int numToLoad, ProgressState progressState)
+        public void AddRepository(string[] URLs, int numToLoad, ProgressState progressState)
         {
             lastLoadedCatalogueKeys = new List<KeyValuePair<CatalogueKey, Path>>();
-            foreach (string uri in URls)
+            foreach (string uri in URLs)
             {
                 List<KeyValuePair<CatalogueKey, Path>> obtainedCatalogueKeys = null;
                 
@@ -292,10 +292,10 @@ namespace ZalreRa.Data
 
                         // A catalogue cut short by StopSearch is not counted as searched.
                         if (!Results.StopSearch)
-                            Results.IncrimentCatalogsSearched(true);
+                            Results.IncrementCatalogsSearched(true);
                     }
                     else
-                        Results.IncrimentCatalogsSearched(false);
+                        Results.IncrementCatalogsSearched(false);
                 }
 
                 if (Results.StopSearch)

@@ -24,7 +24,7 @@ namespace WelmeVio.Custom
 		}
 
 		/// <summary>A splash image that replaces the welcome screen's; none.</summary>
-		public WelmeVio.Functional.Maybe<Image> RestoreConsoleSlpashImage
+		public WelmeVio.Functional.Maybe<Image> RestoreConsoleSplashImage
 		{
 			get { return WelmeVio.Functional.Maybe<Image>.Nothing; }
 		}

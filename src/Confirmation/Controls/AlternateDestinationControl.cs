@@ -227,7 +227,7 @@ namespace ZalreRa.Confirmation.Controls
             this.restoreDestinationControl = this.provider.GetRestoreDestinationControl((RestoreDestinationType)this.alternateDestinationComboBox.SelectedEnum);
             // Every control from the provider must derive from Control; anything else throws
             // InvalidCastException here.
-            Control restoreDestionationControl = (Control)this.restoreDestinationControl;
+            Control destinationControl = (Control)this.restoreDestinationControl;
 
             // Only one destination control is shown at a time, so the previous one is removed
             // before any new one is added.
@@ -235,7 +235,7 @@ namespace ZalreRa.Confirmation.Controls
             // A control under 5 pixels tall is treated as having nothing to show. It stays out of
             // the panel and this control shrinks to 50. Its destination is reported at once
             // because no handler is attached to it for later changes.
-            if (restoreDestionationControl.Height < 5)
+            if (destinationControl.Height < 5)
             {
                 this.Height = 50;
 
@@ -244,8 +244,8 @@ namespace ZalreRa.Confirmation.Controls
             else
             {
                 // Docking to the top gives it the panel's width while keeping its own height.
-                restoreDestionationControl.Dock = DockStyle.Top;
-                this.alternateDestinationBrowsePanel.Controls.Add(restoreDestionationControl);
+                destinationControl.Dock = DockStyle.Top;
+                this.alternateDestinationBrowsePanel.Controls.Add(destinationControl);
                 this.Height = 108;
 
                 this.SetRestoreDestinationControlEvent(this.restoreDestinationControl);

@@ -191,7 +191,7 @@ namespace ZalreRa.Controls.BackupSelection
             // differs, including when the list empties.
             string originalText = this.comboBox1.Text;
 
-            UpdateDetails(controller.CacheFileteredByJobNameAndDate);
+            UpdateDetails(controller.CacheFilteredByJobNameAndDate);
 
             args.ChangeRequired = this.comboBox1.Text != originalText;
         }
