@@ -155,8 +155,6 @@ namespace ZalreRa.Reporting.Controls
 				resultPicture.Image = Properties.Resources.help2;
 			}
 			
-			Label tmpArgLabel = new Label();
-			tmpArgLabel.Text = "pd";
 			// This holds layout until all five controls are in, so the panel lays out only once.
 			this.tableLayoutPanel1.SuspendLayout();
 			int insertRow = this.tableLayoutPanel1.RowCount;
