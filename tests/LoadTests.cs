@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WelmeVio.BA.BackupDestinations.Fixed;
 using WelmeVio.FileCatalogue;
 using Xunit;
 

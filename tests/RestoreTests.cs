@@ -204,11 +204,11 @@ namespace ZalreRa.Tests
 							}
 							if (!form.Visible)
 								return false;
-							Control path = Ui.Find(form, "pathTextBoxWithBrowse");
+							Control pathBox = Ui.Find(form, "pathTextBoxWithBrowse");
 							if (button == "Retry" && step == 0)
-								path.Text = "";
+								pathBox.Text = "";
 							else if (button == "Retry")
-								path.Text = backups.PathOf("found");
+								pathBox.Text = backups.PathOf("found");
 							step++;
 							// Clicked after this tick, so a message box it opens can be answered by the next.
 							form.BeginInvoke(new MethodInvoker(((Button)Descendants(form).First(c => c is Button && c.Text.Replace("&", "") == button)).PerformClick));

@@ -85,12 +85,12 @@ namespace ZalreRa.Tests
 		[Fact]
 		public void DateSizeAndJobCriteriaAreInclusiveAndMinusOneMeansNoBound()
 		{
-			DateTime alphaFiles = AlphaRun.AddHours(-1);
-			SearchCriteria date = new SearchCriteria { AreDateCriteria = true, MinDate = alphaFiles, MaxDate = alphaFiles };
+			DateTime alphaFileTime = AlphaRun.AddHours(-1);
+			SearchCriteria date = new SearchCriteria { AreDateCriteria = true, MinDate = alphaFileTime, MaxDate = alphaFileTime };
 			SearchResults onAlphaDate = Search(date);
 			Assert.Equal("big.txt,notes.md,report.txt", Names(onAlphaDate));
 			Assert.Equal(1, Result(onAlphaDate, "docs/report.txt").OtherVersionsCount);
-			date.MaxDate = alphaFiles.AddTicks(-1);
+			date.MaxDate = alphaFileTime.AddTicks(-1);
 			Assert.Empty(Search(date).ResultList);
 			date.MinDate = BetaRun.AddHours(-1).AddTicks(1);
 			date.MaxDate = DateTime.MaxValue;

@@ -1,5 +1,4 @@
 // Stand-in for the framework's WelmeVio.BA.BackupSelections.FileSelections: checked and unchecked paths.
-using System;
 using System.Collections.Generic;
 using WelmeVio.Traverser;
 using WelmeVio.Traverser.BackupSelections;
@@ -47,8 +46,8 @@ namespace WelmeVio.BA.BackupSelections
 			foreach (KeyValuePair<Path, bool> entry in entries)
 			{
 				if (!entry.Value) continue;
-				string p = entry.Key.LogicalPath;
-				string drive = p.Length > 1 && p[1] == ':' ? p.Substring(0, 1).ToUpperInvariant() : (p.StartsWith("/") ? "/" : string.Empty);
+				string path = entry.Key.LogicalPath;
+				string drive = path.Length > 1 && path[1] == ':' ? path.Substring(0, 1).ToUpperInvariant() : (path.StartsWith("/") ? "/" : string.Empty);
 				if (drive.Length > 0 && !drives.Contains(drive))
 					drives.Add(drive);
 			}

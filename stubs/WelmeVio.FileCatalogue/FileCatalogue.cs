@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using WelmeVio.BA.BackupDestinations;
 using WelmeVio.BA.BackupDestinations.Fixed;
 using WelmeVio.BA.BackupDestinations.Portable;
 using WelmeVio.BA.BackupEngines;
@@ -128,28 +127,28 @@ namespace WelmeVio.FileCatalogue
 			if (!fields.ContainsKey("job") || !fields.ContainsKey("runtime"))
 				throw new InvalidDataException("Not a catalogue: " + fileName);
 
-			string value2;
+			string fieldValue;
 			MediumType medium = MediumType.HardDisk;
-			if (fields.TryGetValue("medium", out value2))
-				medium = (MediumType)Enum.Parse(typeof(MediumType), value2, true);
+			if (fields.TryGetValue("medium", out fieldValue))
+				medium = (MediumType)Enum.Parse(typeof(MediumType), fieldValue, true);
 
 			CatalogueMetadata metadata = new CatalogueMetadata(
 				fields["job"],
 				DateTime.Parse(fields["runtime"], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind),
-				fields.TryGetValue("label", out value2) ? value2 : string.Empty,
+				fields.TryGetValue("label", out fieldValue) ? fieldValue : string.Empty,
 				medium,
-				fields.TryGetValue("key", out value2) ? value2 : string.Empty);
+				fields.TryGetValue("key", out fieldValue) ? fieldValue : string.Empty);
 
 			string folder = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(fileName));
-			string location = fields.TryGetValue("location", out value2) ? value2 : string.Empty;
+			string location = fields.TryGetValue("location", out fieldValue) ? fieldValue : string.Empty;
 			if (location.Length > 0 && !System.IO.Path.IsPathRooted(location))
 				location = System.IO.Path.GetFullPath(System.IO.Path.Combine(folder, location));
 
 			CatalogueID id = new CatalogueID(System.IO.Path.GetFileName(fileName), Path.FromString(folder));
 			metadata.ID = id;
 			FileCatalogue catalogue = new FileCatalogue(metadata, id, location);
-			if (fields.TryGetValue("password", out value2))
-				catalogue.passwordHash = value2.Trim();
+			if (fields.TryGetValue("password", out fieldValue))
+				catalogue.passwordHash = fieldValue.Trim();
 
 			foreach (string entry in fileLines)
 			{

@@ -1,6 +1,5 @@
 // Stand-in for the framework's WelmeVio.FileCatalogue.FileCatalogueTraverser: walks the files that one catalogue lists.
 using System.Collections.Generic;
-using WelmeVio.Traverser;
 using FileInfo = WelmeVio.Traverser.FileInfo;
 using Path = WelmeVio.Traverser.Path;
 

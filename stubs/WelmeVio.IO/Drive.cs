@@ -1,5 +1,4 @@
 // Stand-in for the framework's WelmeVio.IO drive helpers: drive kinds and path cutting.
-using System;
 
 namespace WelmeVio.IO
 {

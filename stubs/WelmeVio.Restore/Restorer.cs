@@ -8,7 +8,6 @@ using WelmeVio.Replicator.TreeReplicator;
 using WelmeVio.Restore.RestoreDestination;
 using WelmeVio.Restore.RestoreDestination.Controls;
 using WelmeVio.VSSInterop;
-using Functional = WelmeVio.Functional;
 using Path = WelmeVio.Traverser.Path;
 
 namespace WelmeVio.Restore

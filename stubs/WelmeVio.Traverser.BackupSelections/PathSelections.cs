@@ -1,5 +1,4 @@
 // Stand-in for the framework's WelmeVio.Traverser.BackupSelections: the paths a user picked.
-using WelmeVio.Traverser;
 
 namespace WelmeVio.Traverser.BackupSelections
 {

@@ -1,5 +1,4 @@
 // Stand-in for the framework's WelmeVio.Traverser filters: rules that accept or refuse a file path.
-using System;
 using System.Text.RegularExpressions;
 
 namespace WelmeVio.Traverser

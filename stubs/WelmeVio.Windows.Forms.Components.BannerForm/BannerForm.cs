@@ -2,7 +2,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using WelmeVio.BA.Windows.Forms;
-using WelmeVio.Windows.Forms;
 
 namespace WelmeVio.Windows.Forms.Components.BannerForm
 {
